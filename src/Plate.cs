@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Plate : MonoBehaviour //this script is for visuals
+{
+    public SpriteRenderer food;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class StaticScripts : MonoBehaviour
+{
+
+    void Start()
+    {
+        
+    }
+
+    void FixedUpdate()
+    {
+        
+    }
+
+}
