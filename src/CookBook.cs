@@ -25,26 +25,29 @@ public class CookBook : MonoBehaviour
             {
                 GameObject holder = Instantiate(recipePrefab, content);
 
+                //Only the shown list changes, the kettle's recipe stays as it is
+                List<string> incredients = new List<string>(recipe.incredients);
+
                 //Change ingredients names
                 //because the Kitchen Minigame has jauheliha (minced meat) but
                 //real meat has been changed to plant based meat
-                if (recipe.incredients.Contains("Jauheliha"))
+                if (incredients.Contains("Jauheliha"))
                 {
-                    recipe.incredients.Remove("Jauheliha");
-                    recipe.incredients.Add("Jauheliha / Soijarouhe");
+                    incredients.Remove("Jauheliha");
+                    incredients.Add("Jauheliha / Soijarouhe");
                 }
 
                 //Chickens has been remove entirely
-                if (recipe.incredients.Contains("Kana"))
+                if (incredients.Contains("Kana"))
                 {
-                    recipe.incredients.Remove("Kana");
-                    recipe.incredients.Add("Kana / Tofu");
+                    incredients.Remove("Kana");
+                    incredients.Add("Kana / Tofu");
                 }
 
-                if (recipe.incredients.Contains("Ruisleipä"))
+                if (incredients.Contains("Ruisleipä"))
                 {
-                    recipe.incredients.Remove("Ruisleipä");
-                    recipe.incredients.Add("Ruisleipä / Paahtoleipä");
+                    incredients.Remove("Ruisleipä");
+                    incredients.Add("Ruisleipä / Paahtoleipä");
                 }
 
                 //Putting recipe name
@@ -52,7 +55,7 @@ public class CookBook : MonoBehaviour
 
                 //Make all the ingredients to one paragraph called text
                 string text = "";
-                foreach (var item in recipe.incredients)
+                foreach (var item in incredients)
                 {
                     text += item + "\n";
                 }

@@ -99,7 +99,7 @@ public class Phone : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 
         if (personToCall == "opo")
         {
-            callingBoxText.text = callingText[2];
+            callingBoxText.text = callingText[3];
             StartCoroutine(TriggerEndScene(endScenes[2], 2));
         }
         audioManager.FadeBetweenMusics("sadday", "happy", 4f);

@@ -115,7 +115,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class Coroutine
@@ -173,7 +172,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Math.Clamp(i, 0, list.Count), this);
         }
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
     }
 
     public class RectTransform : Transform

@@ -157,19 +157,12 @@ namespace UnityEngine
             }
         }
 
-        // One fixed step: bodies move, contacts of hidden objects end, the others stay.
+        // One fixed step: bodies move, and contacts between active objects stay.
         internal static void Step(float dt)
         {
             foreach (var rb in Engine.Find<Rigidbody2D>().ToList()) rb.Step(dt);
             foreach (var (a, b) in contacts.ToList())
-            {
-                if (!a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy)
-                {
-                    contacts.Remove((a, b));
-                    Message(a, b, "Exit");
-                }
-                else Message(a, b, "Stay");
-            }
+                if (a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy) Message(a, b, "Stay");
         }
 
         // go is about to be destroyed: its contacts end with Exit.
