@@ -26,7 +26,6 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
 
         public static void RegisterScene(string name, Action builder) => scenes[name] = builder;
-        public static bool HasScene(string name) => scenes.ContainsKey(name);
 
         // Forgets every object and resets time and input, for a fresh start.
         public static void Reset()
@@ -121,7 +120,7 @@ namespace UnityEngine
         }
 
         // Calls a message by name, private ones too; an exception is logged as Unity does.
-        public static bool Send(object target, string message, params object[] args)
+        internal static bool Send(object target, string message, params object[] args)
         {
             var key = (target.GetType(), message + args.Length);
             if (!messages.TryGetValue(key, out var m))

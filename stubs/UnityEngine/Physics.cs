@@ -10,7 +10,7 @@ namespace UnityEngine
     public enum ForceMode2D { Force, Impulse }
     public enum CollisionDetectionMode2D { Discrete, Continuous }
     [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezeAll = 7 }
 
     public class PhysicsMaterial2D : Object { }
 
@@ -89,7 +89,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
     }
@@ -152,8 +151,8 @@ namespace UnityEngine
             }
             else
             {
-                Engine.SendToScripts(a.gameObject, "OnCollision" + phase + "2D", new Collision2D { collider = b, otherCollider = a });
-                Engine.SendToScripts(b.gameObject, "OnCollision" + phase + "2D", new Collision2D { collider = a, otherCollider = b });
+                Engine.SendToScripts(a.gameObject, "OnCollision" + phase + "2D", new Collision2D { collider = b });
+                Engine.SendToScripts(b.gameObject, "OnCollision" + phase + "2D", new Collision2D { collider = a });
             }
         }
 
