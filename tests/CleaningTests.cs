@@ -96,12 +96,13 @@ public class CleaningTests
     }
 
     [Fact]
-    public void PoorCleaningLosesScore()
+    public void PoorCleaningLosesScoreWithinTheFloor()
     {
         ToCleaning();
         var score = Play.Find<ScoreCounter>();
-        float before = score.score;
-        Play.Run("click QuitButton");
-        Assert.Equal(before - 100, score.score, 3);
+        Play.Run("type idkfa", "wait 0.1", "click QuitButton");
+        Assert.Equal(-1100f, score.score);
+        Play.Run("wait 0.1");
+        Assert.Equal(-1000f, score.score);
     }
 }
