@@ -18,6 +18,7 @@ public class ComputerExitGame : MonoBehaviour
     //Functions used by ui buttons to load the scene
     public void ExitMinigame()
     {
+        FindObjectOfType<ComputerGame_Player>().enabled = false; // its Update would hold the time scale at 0
         Time.timeScale = 1;
 
         audioManager.StopSound("Fly");

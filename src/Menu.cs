@@ -47,7 +47,7 @@ public class Menu : MonoBehaviour
                 }
                 if (pauseMenu.activeSelf == false) // time to normal when you cannot see pause menu
                 {
-                    Time.timeScale = 1;
+                    if (paused) Time.timeScale = 1; // only as the pause menu closes, so the phone's Speed lasts
                     paused = false;
                 }
                 else

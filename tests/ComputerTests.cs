@@ -88,11 +88,18 @@ public class ComputerTests
     [Fact]
     public void ExitLeavesTheComputer()
     {
-        ToComputer();
-        Play.Run("click StartGameButton", "wait 0.1", "click ExitComputerButton");
-        Assert.Equal(1f, Time.timeScale);
-        Assert.False(Play.Audio("Fly").isPlaying);
-        Play.Run("wait 3");
-        Assert.Equal("MainGame", Engine.ActiveScene);
+        // From the start panel after an arrival whose fade has moved, after End, and while playing.
+        foreach (var before in new[] { new string[0], new[] { "click StartGameButton", "wait 2", "click EndGameButton" }, new[] { "click StartGameButton", "wait 0.1" } })
+        {
+            Game.Start();
+            Play.Run("click StartButton", "wait 2.0667");
+            Play.Enter("ComputerPoint");
+            Play.Run(before);
+            Play.Run("wait 0.3", "click ExitComputerButton");
+            Assert.False(Play.Audio("Fly").isPlaying);
+            Play.Run("wait 5");
+            Assert.Equal("MainGame", Engine.ActiveScene);
+            Assert.Equal(1f, Time.timeScale);
+        }
     }
 }

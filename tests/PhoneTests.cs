@@ -33,8 +33,9 @@ public class PhoneTests
         Assert.InRange(hungry - p.timeUntilHungry, 300f, 300.2f);
         Assert.InRange(tired - p.timeUntilTired, 300f, 300.2f);
 
-        Play.Run("click SpeedButton");
+        Play.Run("click SpeedButton", "wait 1");
         Assert.Equal(100f, Time.timeScale);
+        Assert.StartsWith("10:4", Play.Get<TMP_Text>("PhoneClock").text);
     }
 
     [Fact]
