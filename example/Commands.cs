@@ -164,7 +164,8 @@ public static class Commands
 
     public static string Show()
     {
-        var sb = new StringBuilder($"scene {Engine.ActiveScene}, time scale {Time.timeScale.ToString(Inv)}, cursor {(Cursor.visible ? "visible" : "hidden")}\n");
+        var sb = new StringBuilder($"scene {Engine.ActiveScene}, time scale {Time.timeScale.ToString(Inv)}, cursor {(Cursor.visible ? "visible" : "hidden")}" +
+            (Camera.main is Camera cam ? $", camera at {cam.transform.position} size {cam.orthographicSize.ToString(Inv)}" : "") + "\n");
         foreach (var go in Engine.All.Where(o => o.activeInHierarchy))
         {
             foreach (var c in go.GetComponents<Component>().Where(b => !(b is Behaviour x) || x.enabled))
@@ -199,7 +200,8 @@ public static class Commands
         var sb = new StringBuilder($"{go.name} (tag {go.tag}, {(go.activeInHierarchy ? "active" : "inactive")}) at {go.transform.position}\n");
         foreach (var c in go.GetComponents<Component>())
         {
-            sb.Append($"  {c.GetType().Name}\n");
+            sb.Append($"  {c.GetType().Name}{(c is Behaviour b && !b.enabled ? " (disabled)" : "")}\n");
+            if (c is Transform tr && tr.childCount > 0) sb.Append($"    children: {string.Join(", ", tr.Cast<Transform>().Select(x => x.name))}\n");
             for (var t = c.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                              .Where(f => !f.Name.Contains("k__BackingField") && !f.IsNotSerialized))
@@ -215,7 +217,7 @@ public static class Commands
         string s => $"\"{s}\"",
         float f => f.ToString("0.###", Inv),
         IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]",
-        _ when v.GetType().IsSerializable && !v.GetType().IsPrimitive && !v.GetType().IsEnum && !v.GetType().IsValueType =>
+        _ when !v.GetType().IsPrimitive && !v.GetType().IsEnum && (v.GetType().IsValueType ? v.ToString() == v.GetType().ToString() : v.GetType().IsSerializable) =>
             "{" + string.Join(", ", v.GetType().GetFields().Select(f => $"{f.Name}: {Format(f.GetValue(v))}")) + "}",
         _ => Convert.ToString(v, Inv)
     };

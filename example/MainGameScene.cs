@@ -104,8 +104,8 @@ public static class MainGameScene
 
     static void Doors(GameObject player)
     {
-        // Door1 in the living room leads to Door2 in the bathroom; the side doors join the living room and the kitchen.
-        Door(player, "Door1", 24, 0, 0, 5, out var door1);
+        // Door1 in the kitchen leads to Door2 in the bathroom; the side doors join the living room and the kitchen.
+        Door(player, "Door1", 24, 20, 0, 5, out var door1);
         Door(player, "Door2", 40, 44, 0, 5, out var door2);
         Door(player, "SideDoorLeft", 8, 0, 0, 5, out var left);
         Door(player, "SideDoorRight", 12, 20, 0, 5, out var right);

@@ -26,6 +26,8 @@ public class MainGameTests
         Play.Run("touch Player Door1", "press E", "part Player Door1");
         Assert.Equal(40f, player.transform.position.x, 3);
         Assert.Equal(new Vector3(44, 0, -10), Camera.main.transform.position);
+        Play.Run("touch Player Door2", "press E", "part Player Door2");
+        Assert.Equal(new Vector3(20, 0, -10), Camera.main.transform.position);
 
         Play.Run("touch Player SideDoorLeft", "hold D 0.1");
         Assert.InRange(player.transform.position.x, 12f, 12.1f);
