@@ -40,7 +40,7 @@ public class AudioSlider : MonoBehaviour
         {
             foreach (var _sound in audioManager.sounds)
             {
-                _sound.SetVolume(slider.value * _sound.volumeFactor);
+                _sound.SetVolume(slider.value);
             }
         }
         
@@ -48,7 +48,7 @@ public class AudioSlider : MonoBehaviour
         {
             foreach (var _sound in audioManager.musics)
             {
-                _sound.SetVolume(slider.value * _sound.volumeFactor);
+                _sound.SetVolume(slider.value);
             }
         }
     }

@@ -49,7 +49,7 @@ public class CleaningMinigame : MonoBehaviour
             float randomX = UnityEngine.Random.Range(trashArea.bounds.min.x, trashArea.bounds.max.x);
             float randomY = UnityEngine.Random.Range(trashArea.bounds.min.y, trashArea.bounds.max.y);
 
-            Vector2 spawnPosition = new Vector3(randomX, randomY) + trashArea.transform.position;
+            Vector2 spawnPosition = new Vector3(randomX, randomY);
 
             Instantiate(trash, spawnPosition, Quaternion.identity, trashHolder);
         }
@@ -60,7 +60,7 @@ public class CleaningMinigame : MonoBehaviour
             float randomX = UnityEngine.Random.Range(waterArea.bounds.min.x, waterArea.bounds.max.x);
             float randomY = UnityEngine.Random.Range(waterArea.bounds.min.y, waterArea.bounds.max.y);
 
-            Vector2 spawnPosition = new Vector3(randomX, randomY) + waterArea.transform.position;
+            Vector2 spawnPosition = new Vector3(randomX, randomY);
 
             GameObject holder = Instantiate(waterParticle, spawnPosition, Quaternion.identity, waterParticleHolder);
             waterParticles.Add(holder);

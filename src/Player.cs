@@ -339,7 +339,7 @@ public class Player : MonoBehaviour
         {
             timeUntilClean -= Time.fixedDeltaTime % r.dayDuration;
         }
-        else
+        else if (!startShower)
         {
             timeUntilClean = TimeConverter(cleanMax);
         }

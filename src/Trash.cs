@@ -58,7 +58,7 @@ public class Trash : MonoBehaviour
     public void OnMouseDown()
     {
         audioManager.PlaySound("Grab");
-        if (cleanerTools.selectedTool.name == "Hand")
+        if (cleanerTools.selectedTool != null && cleanerTools.selectedTool.name == "Hand")
         {
             isDragging = true;
             isDropped = false;
@@ -69,7 +69,7 @@ public class Trash : MonoBehaviour
 
     public void OnMouseUp()
     {
-        if (cleanerTools.selectedTool.name == "Hand")
+        if (cleanerTools.selectedTool != null && cleanerTools.selectedTool.name == "Hand")
         {
             rb2d.mass = 1000;
             isDragging = false;

@@ -66,6 +66,13 @@ public class CleaningTests
     {
         ToCleaning();
         var trash = Play.Obj("Trash(Clone)");
+        // With no tool chosen a click on trash does nothing, and no script error is printed.
+        var stdout = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        Play.Run("down Trash(Clone)", "up Trash(Clone)");
+        System.Console.SetOut(stdout);
+        Assert.DoesNotContain("error", log.ToString());
         Play.Run("click HandButton", "mouse 1700 200", "down Trash(Clone)", "wait 0.1");
         Assert.Equal(Play.World(1700, 200).x, trash.transform.position.x, 3);
         Play.Run("up Trash(Clone)", "touch Trash(Clone) Trashbin", "wait 0.1");

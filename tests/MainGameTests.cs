@@ -64,6 +64,9 @@ public class MainGameTests
         Assert.Equal(0, p.smellLines.particleCount);
         Assert.True(p.timeUntilDirty > 3500);
         Assert.Equal(1f, score.dirtyFactor);
+        float before = score.score;
+        Play.Run("wait 0.1", "part Player Shower");
+        Assert.Equal(before + 25, score.score);
     }
 
     [Fact]

@@ -41,12 +41,12 @@ public class MenuTests
         Game.Start();
         var audio = Play.Find<AudioManager>();
         Play.Run("slide MusicSlider 0.2");
-        Assert.All(audio.musics, m => Assert.Equal(0.2f * m.volumeFactor, m.volume, 4));
-        Assert.Equal(0.2f * 0.8f * 0.8f, Play.Audio("happy").volume, 4);
+        Assert.All(audio.musics, m => Assert.Equal(0.2f, m.volume, 4));
+        Assert.Equal(0.2f * 0.8f, Play.Audio("happy").volume, 4);
         Assert.All(audio.sounds, s => Assert.Equal(0.5f, s.volume));
 
         Play.Run("slide SoundSlider 0.3");
-        Assert.Equal(0.3f * 0.7f * 0.7f, Play.Audio("Stomach").volume, 4);
+        Assert.Equal(0.3f * 0.7f, Play.Audio("Stomach").volume, 4);
         Assert.Equal(0.2f, audio.musics[0].volume, 4);
     }
 
