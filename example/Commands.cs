@@ -55,7 +55,7 @@ public static class Commands
 
     static float Num(string s) => float.TryParse(s, NumberStyles.Float, Inv, out var f) ? f : throw new ArgumentException($"'{s}' is not a number");
 
-    static KeyCode Key(string s) => Enum.TryParse(s, true, out KeyCode k) && k != KeyCode.None ? k : throw new ArgumentException($"no such key: {s}");
+    static KeyCode Key(string s) => Enum.TryParse(s, true, out KeyCode k) && k != KeyCode.None && k.ToString().Equals(s, StringComparison.OrdinalIgnoreCase) ? k : throw new ArgumentException($"no such key: {s}");
 
     // Name or Name#2: the first or the second active object of that name.
     public static GameObject Find(string name)

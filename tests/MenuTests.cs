@@ -56,6 +56,7 @@ public class MenuTests
         Game.Start();
         Assert.Equal("no such object: Nothing", Play.Run("click Nothing"));
         Assert.Equal("no such key: Banana", Play.Run("press Banana"));
+        Assert.Equal("no such key: 1", Play.Run("press 1"));
         Assert.StartsWith("unknown command 'jump'", Play.Run("jump"));
         Assert.Equal("MainMenu", Engine.ActiveScene);
         var show = Play.Run("show");
