@@ -11,11 +11,11 @@ public class WaterSplash : MonoBehaviour
 
         shape.sprite = sprites[i];
 
-        var gameObject = this.gameObject.GetComponent<ParticleSystem>().main;
+        var main = this.gameObject.GetComponent<ParticleSystem>().main;
 
         float s = Random.Range(1.0f, 3.0f);
         shape.scale = new Vector3(s, s, 0);
 
-        gameObject.maxParticles = (int)(gameObject.maxParticles * s);
+        main.maxParticles = (int)(main.maxParticles * s);
     }
 }
